@@ -38,16 +38,16 @@ namespace Inside.Service.Produtos.Locados.Infra.Commons
         {
             return modalidade switch
             {
-                ProdutoModalidadeEnum.EMPRESTIMO => "E",
-                ProdutoModalidadeEnum.GARANTIA => "G",
-                ProdutoModalidadeEnum.LOCADO => "L",
-                ProdutoModalidadeEnum.VENDA => "V",
-                ProdutoModalidadeEnum.GRATIFICA => "B",
+                ProdutoModalidadeEnum.Emprestimo => "E",
+                ProdutoModalidadeEnum.Garantia => "G",
+                ProdutoModalidadeEnum.Locado => "L",
+                ProdutoModalidadeEnum.Venda => "V",
+                ProdutoModalidadeEnum.Gratifica => "B",
                 _ => "V",
             };
         }
 
-        public static string Criptografar(string texto, bool formatoService = true)
+        public static string Criptografar(this string texto, bool formatoService = true)
         {
             string resultado = "";
             int codigo = 0;
@@ -69,7 +69,7 @@ namespace Inside.Service.Produtos.Locados.Infra.Commons
             }
         }
 
-        public static string Descriptografar(string texto)
+        public static string Descriptografar(this string texto)
         {
             string resultado = "";
             int codigo = 0;
