@@ -34,14 +34,14 @@ namespace Inside.Service.Produtos.Locados.Tests
         }
 
         /// <summary>
-        /// Answers the next visible window of type T, once, from the message loop that shows it.
+        /// Answers the next visible window of type T (or of the type named), once, from the message loop that shows it.
         /// </summary>
-        public static void Responder<T>(Action<T> acao) where T : Form
+        public static void Responder<T>(Action<T> acao, string tipo = null) where T : Form
         {
             EventHandler ocioso = null;
             ocioso = (s, e) =>
             {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (tipo == null || f.GetType().Name == tipo));
                 if (form == null)
                     return;
                 Application.Idle -= ocioso;
