@@ -62,8 +62,8 @@ namespace Inside.Service.Produtos.Locados.Tests
                 .Invoke(controle, new object[] { new KeyEventArgs(tecla) });
 
         /// <summary>
-        /// The program's start: the connection window gets the stand-in's address, then the login window each
-        /// user and password in turn (its message read after each), as a user types them.
+        /// The program's start: the connection window gets the stand-in's address (Testar, then Conectar), then the
+        /// login window each user and password in turn, as a user types them; the windows' messages are read after each.
         /// </summary>
         public static App Iniciar(List<string> mensagens, params (string Usuario, string Senha)[] logins)
         {
@@ -74,6 +74,8 @@ namespace Inside.Service.Produtos.Locados.Tests
                 Digitar(f, "txtBase", dados.Base);
                 Digitar(f, "txtUsuario", dados.Usuario);
                 Digitar(f, "txtSenha", dados.Senha);
+                Clicar(f, "btnTestar");
+                mensagens.Add(Campo<Label>(f, "lblMensagem").Text);
                 Clicar(f, "btnConectar");
             });
             Responder<FrmLogin>(f =>
@@ -113,12 +115,30 @@ namespace Inside.Service.Produtos.Locados.Tests
 
             var senhaGravada = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["Senha"].Value;
             Assert.Equal("MARIA", usuarioMostrado);
-            Assert.StartsWith("O usuário ou senha inválidos", mensagens[0]);
-            Assert.Equal("O usuário está inativo", mensagens[1]);
+            Assert.Equal("Conexão realizada com sucesso!", mensagens[0]);
+            Assert.StartsWith("O usuário ou senha inválidos", mensagens[1]);
+            Assert.Equal("O usuário está inativo", mensagens[2]);
             Assert.StartsWith("$#", senhaGravada);
             Assert.Equal(RepositoriosTests.Conexao().Senha, senhaGravada.Descriptografar());
             Assert.Equal("MARIA", ultimoUsuario);
             Assert.False(conectadoAposFechar);
+        }
+
+        [Fact]
+        public void Login_AdminEntraSoComASenhaDoDia()
+        {
+            var mensagens = new List<string>();
+            var senhaDoDia = new Controller(null).ObterSenhaDia();
+            string usuarioMostrado = null;
+            NaTela(() =>
+            {
+                using var app = Iniciar(mensagens, ("ADMIN", "Abc123"), ("ADMIN", senhaDoDia.ToLower()));
+                usuarioMostrado = app.UsuarioLogado.Text;
+                app.Close();
+            });
+
+            Assert.StartsWith("O usuário ou senha inválidos", mensagens[1]);
+            Assert.Equal("ADMIN", usuarioMostrado);
         }
 
         [Fact]
