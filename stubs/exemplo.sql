@@ -10,5 +10,6 @@ INSERT INTO Produtos (CodProduto, Descriçao, DescriçaoNF, CodUnidade) VALUES
 INSERT INTO CorrigeLocados (CodCliente, CodProduto, Quantidade, Data, Responsável, Observações, Modalidade) VALUES
     (101, 10, 2, '2024-03-15', 'MARIA', 'Instalado na cozinha', 'L'),
     (103, 11, 1, '2024-06-01', 'MARIA', 'Troca semestral', 'G'),
-    (104, 30, 6, '2024-08-20', 'MARIA', '', 'E');
+    (104, 30, 6, '2024-08-20', 'MARIA', '', 'E'),
+    (201, 20, 1, '2024-09-10', 'MARIA', 'No saguão', 'L');
 INSERT INTO Senhas (Usuário, Senhasis, UsuárioInativo) VALUES ('MARIA', 'XyzHIJ', 0), ('JOAO', 'XyzHIJ', 1), ('ADMIN', '', 0);

@@ -109,6 +109,23 @@ namespace Inside.Service.Produtos.Locados.Tests
         }
 
         [Fact]
+        public void TrocarUnidade_BuscasListamClientesEProdutosDaNovaUnidade()
+        {
+            var (cliente, instalados, listados, produto) = NaApp(app =>
+            {
+                EscolherCliente(app, "padaria");
+                EscolherProduto(app, "galão");
+                Campo<ComboBox>(app, "cbUnidade").SelectedIndex = 1;
+                EscolherCliente(app, "Hotel");
+                return (Campo<Label>(app, "lblCliente").Text, Instalados(app), EscolherProduto(app, "Refil"), Campo<Label>(app, "lblProduto").Text);
+            });
+
+            Assert.Equal(("201 - Hotel Serra Azul", 20), (cliente, Assert.Single(instalados).CodProduto));
+            Assert.Equal(new[] { 20, 21, 30 }, listados.OrderBy(c => c));
+            Assert.Equal("21 - Refil de bebedouro", produto);
+        }
+
+        [Fact]
         public void Gravar_IncluiOProdutoComSuaModalidade_EEscreveALiberacao()
         {
             var instalados = NaApp(app =>

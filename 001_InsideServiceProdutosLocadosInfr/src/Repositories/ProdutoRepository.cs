@@ -15,6 +15,7 @@ namespace Inside.Service.Produtos.Locados.Infra.Repositories
         private readonly SqlConnection _conexao;
         private IEnumerable<ProdutoModel> _produtos;
         private DateTime _ultimaBusca = DateTime.Now;
+        private int _unidade;
 
         public ProdutoRepository(SqlConnection conexao)
         {
@@ -65,7 +66,7 @@ namespace Inside.Service.Produtos.Locados.Infra.Repositories
 
         public Task<IEnumerable<ProdutoModel>> BuscarTodosProdutos(int unidade)
         {
-            if (_produtos == null || DateTime.Now.Subtract(_ultimaBusca).TotalSeconds > 60)
+            if (_produtos == null || unidade != _unidade || DateTime.Now.Subtract(_ultimaBusca).TotalSeconds > 60)
             {
                 string query = @"
                     Select 
@@ -103,6 +104,7 @@ namespace Inside.Service.Produtos.Locados.Infra.Repositories
 
                 _produtos = produtos;
                 _ultimaBusca = DateTime.Now;
+                _unidade = unidade;
 
                 return Task.FromResult(produtos.AsEnumerable());
             }

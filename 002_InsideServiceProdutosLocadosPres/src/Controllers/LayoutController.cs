@@ -60,7 +60,7 @@ namespace Inside.Service.Produtos.Locados.Presentation.Controllers
 
         public int ExibirBuscaCliente(IEnumerable<ClienteModel> clientes, string clienteBuscado)
         {
-            _viewBuscarClientes = _viewBuscarClientes ?? new FrmBuscarClientes(clientes);
+            _viewBuscarClientes = new FrmBuscarClientes(clientes);
             _viewBuscarClientes.TextoProcurado = clienteBuscado;
             _viewBuscarClientes.ShowDialog();
 
@@ -69,7 +69,7 @@ namespace Inside.Service.Produtos.Locados.Presentation.Controllers
 
         public int ExibirBuscaProduto(IEnumerable<ProdutoModel> produtos, string produtoBuscado)
         {
-            _viewBuscarProdutos = _viewBuscarProdutos ?? new FrmBuscarProdutos(produtos);
+            _viewBuscarProdutos = new FrmBuscarProdutos(produtos);
             _viewBuscarProdutos.TextoProcurado = produtoBuscado;
             _viewBuscarProdutos.ShowDialog();
             
