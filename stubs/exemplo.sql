@@ -12,4 +12,4 @@ INSERT INTO CorrigeLocados (CodCliente, CodProduto, Quantidade, Data, Responsáv
     (103, 11, 1, '2024-06-01', 'MARIA', 'Troca semestral', 'G'),
     (104, 30, 6, '2024-08-20', 'MARIA', '', 'E'),
     (201, 20, 1, '2024-09-10', 'MARIA', 'No saguão', 'L');
-INSERT INTO Senhas (Usuário, Senhasis, UsuárioInativo) VALUES ('MARIA', 'XyzHIJ', 0), ('JOAO', 'XyzHIJ', 1), ('ADMIN', '', 0);
+INSERT INTO Senhas (Usuário, Senhasis, UsuárioInativo) VALUES ('MARIA', 'XyzHIJ', 0), ('JOAO', 'XyzHIJ', 1), ('ADMIN', 'XyzPON', 0);

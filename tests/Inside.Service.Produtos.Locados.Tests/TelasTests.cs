@@ -125,14 +125,14 @@ namespace Inside.Service.Produtos.Locados.Tests
         }
 
         [Fact]
-        public void Login_AdminEntraSoComASenhaDoDia()
+        public void Login_AdminEntraSoComASuaSenha()
         {
             var mensagens = new List<string>();
             var senhaDoDia = new Controller(null).ObterSenhaDia();
             string usuarioMostrado = null;
             NaTela(() =>
             {
-                using var app = Iniciar(mensagens, ("ADMIN", "Abc123"), ("ADMIN", senhaDoDia.ToLower()));
+                using var app = Iniciar(mensagens, ("ADMIN", senhaDoDia), ("ADMIN", "Abc987"));
                 usuarioMostrado = app.UsuarioLogado.Text;
                 app.Close();
             });

@@ -67,8 +67,6 @@ namespace Inside.Service.Produtos.Locados.Presentation.Controllers
 
         public void ExibirDadosConexao()
         {
-            Layout.ExibirDadosConexao();
-            
             if (IsConectado())
                 Layout.ExibirApp();
             else
@@ -108,7 +106,7 @@ namespace Inside.Service.Produtos.Locados.Presentation.Controllers
                 if (string.IsNullOrWhiteSpace(usuarioModel.Nome))
                     throw new Exception("O usuário não encontrado, verifique e tente novamente");
 
-                if((usuarioModel.Nome == "ADMIN" && ObterSenhaDia() != senha.ToUpper()) || (usuarioModel.Nome != "ADMIN" && senha.Criptografar(false) != usuarioModel.Senha))
+                if(senha.Criptografar(false) != usuarioModel.Senha)
                     throw new Exception("O usuário ou senha inválidos, verifique e tente novamente");
 
                 if (!usuarioModel.Ativo)

@@ -23,6 +23,7 @@ namespace Inside.Service.Produtos.Locados.Presentation.Controllers
 
         public void ExibirDadosConexao()
         {
+            _viewDadosConexao?.Dispose();
             _viewDadosConexao = PrimeiroAcesso() ? new FrmDadosConexao(_controller, true) : new FrmDadosConexao(_controller);
             _viewDadosConexao.ShowDialog();
             _viewLogin?.Hide();
@@ -36,6 +37,7 @@ namespace Inside.Service.Produtos.Locados.Presentation.Controllers
 
         public void ExibirLogin()
         {
+            _viewLogin?.Dispose();
             _viewLogin = new FrmLogin(_controller);
             _viewDadosConexao?.Hide();
 
@@ -60,6 +62,7 @@ namespace Inside.Service.Produtos.Locados.Presentation.Controllers
 
         public int ExibirBuscaCliente(IEnumerable<ClienteModel> clientes, string clienteBuscado)
         {
+            _viewBuscarClientes?.Dispose();
             _viewBuscarClientes = new FrmBuscarClientes(clientes);
             _viewBuscarClientes.TextoProcurado = clienteBuscado;
             _viewBuscarClientes.ShowDialog();
@@ -69,6 +72,7 @@ namespace Inside.Service.Produtos.Locados.Presentation.Controllers
 
         public int ExibirBuscaProduto(IEnumerable<ProdutoModel> produtos, string produtoBuscado)
         {
+            _viewBuscarProdutos?.Dispose();
             _viewBuscarProdutos = new FrmBuscarProdutos(produtos);
             _viewBuscarProdutos.TextoProcurado = produtoBuscado;
             _viewBuscarProdutos.ShowDialog();

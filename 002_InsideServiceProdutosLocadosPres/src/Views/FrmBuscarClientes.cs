@@ -130,9 +130,8 @@ namespace Inside.Service.Produtos.Locados.Presentation.Views
         {
             try
             {
-                // Every key is marked handled; characters still arrive via KeyPress, so filtering
-                // keeps working.
-                e.Handled = true;
+                // Only the keys handled here are marked handled; the others still edit the search text.
+                e.Handled = e.KeyCode == Keys.Down || e.KeyCode == Keys.Up || e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape;
 
                 int index = BuscarIndexSelecionado();
                 if (e.KeyCode == Keys.Down)
