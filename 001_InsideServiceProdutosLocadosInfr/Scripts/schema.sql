@@ -25,7 +25,7 @@ CREATE TABLE CorrigeLocados (
     Data DATETIME NOT NULL,
     Responsável NVARCHAR(50) NULL,
     Observações NVARCHAR(500) NULL,
-    Modalidade CHAR(1) NOT NULL
+    Modalidade CHAR(1) NULL
 )
 GO
 CREATE TABLE Senhas (

@@ -120,7 +120,8 @@ namespace Inside.Service.Produtos.Locados.Tests
                 return (Campo<Label>(app, "lblCliente").Text, Instalados(app), EscolherProduto(app, "Refil"), Campo<Label>(app, "lblProduto").Text);
             });
 
-            Assert.Equal(("201 - Hotel Serra Azul", 20), (cliente, Assert.Single(instalados).CodProduto));
+            Assert.Equal("201 - Hotel Serra Azul", cliente);
+            Assert.Equal(new[] { (20, "Locado"), (21, "Venda") }, instalados.Select(p => (p.CodProduto, p.Modalidade)));
             Assert.Equal(new[] { 20, 21, 30 }, listados.OrderBy(c => c));
             Assert.Equal("21 - Refil de bebedouro", produto);
         }

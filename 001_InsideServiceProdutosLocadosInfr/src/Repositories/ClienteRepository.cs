@@ -13,6 +13,7 @@ namespace Inside.Service.Produtos.Locados.Infra.Repositories
     {
         private SqlConnection _conexao;
         private IEnumerable<ClienteModel> _clientes;
+        private int _unidade;
 
         public ClienteRepository(SqlConnection conn)
         {
@@ -21,9 +22,10 @@ namespace Inside.Service.Produtos.Locados.Infra.Repositories
         public async Task<IEnumerable<ClienteModel>> BuscarCliente(string textSearch, int unidade)
         {
 
-            if (_clientes == null)
+            if (_clientes == null || unidade != _unidade)
             {
                 _clientes = await BuscarTodosClientes(unidade);
+                _unidade = unidade;
             }
 
 

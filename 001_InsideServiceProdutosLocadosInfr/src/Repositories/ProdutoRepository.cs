@@ -54,7 +54,7 @@ namespace Inside.Service.Produtos.Locados.Infra.Repositories
                         Data = DateTime.Parse(row["Data"]?.ToString() ?? ""),
                         Responsável = row["Responsável"]?.ToString() ?? string.Empty,
                         Observação = row["Observações"]?.ToString() ?? string.Empty,
-                        Modalidade = Utils.ObterTipoModalidade((row["Modalidade"]?.ToString() ?? "V")[0])
+                        Modalidade = Utils.ObterTipoModalidade((row["Modalidade"] as string ?? "V")[0])
                     };
 
                     produtos.Add(produto);
@@ -187,7 +187,7 @@ namespace Inside.Service.Produtos.Locados.Infra.Repositories
                 produto.CodCliente = int.Parse(resultado.Rows[0]["CodCliente"]?.ToString() ?? "0");
                 produto.CodProduto = int.Parse(resultado.Rows[0]["CodProduto"]?.ToString() ?? "0");
                 produto.Descricao = resultado.Rows[0]["Descricao"]?.ToString() ?? "";
-                produto.Quantidade = int.Parse(resultado.Rows[0]["Quantidade"]?.ToString() ?? "0");
+                produto.Quantidade = decimal.Parse(resultado.Rows[0]["Quantidade"]?.ToString() ?? "0");
                 produto.Data = DateTime.Parse(resultado.Rows[0]["Data"]?.ToString() ?? "");
                 produto.Responsável = resultado.Rows[0]["Responsável"]?.ToString() ?? string.Empty;
                 produto.Observação = resultado.Rows[0]["Observações"]?.ToString() ?? string.Empty;
