@@ -46,6 +46,7 @@ namespace Inside.Service.Produtos.Locados.Tests
             {
                 "É obrigatório que seja informado o Código do produto",
                 "É obrigatório que seja informado o Nome do cliente",
+                "É obrigatório que seja informada a Data de instalação do produto",
                 "É obrigatório que seja informada a Modalidade do produto",
                 "É obrigatório que seja informada a Quantidade do produto"
             }, vazio.Errors.Select(e => e.ErrorMessage));

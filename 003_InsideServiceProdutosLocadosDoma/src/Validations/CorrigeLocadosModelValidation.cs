@@ -15,7 +15,7 @@ namespace Inside.Service.Produtos.Locados.Domain.Validations
             // Only zero is rejected here, so the code must already be filled in from a lookup.
             RuleFor(p => p.CodProduto).NotEqual(0).WithMessage("É obrigatório que seja informado o Código do produto");
             RuleFor(p => p.CodCliente).NotEqual(0).WithMessage("É obrigatório que seja informado o Nome do cliente");
-            RuleFor(p => p.Data).NotNull().WithMessage("É obrigatório que seja informada a Data de instalação do produto");
+            RuleFor(p => p.Data).NotEmpty().WithMessage("É obrigatório que seja informada a Data de instalação do produto");
                 // Compared against local machine time, so a date later today passes and tomorrow
                 // fails.
                 RuleFor(p => p.Data).Must(data => DateTime.Compare(data, DateTime.Now) <= 0).WithMessage("A Data de instalação não pode ser superior a data atual");
