@@ -6,7 +6,7 @@
 #
 #   python3 stubs/sqlserver.py PORTA ARQUIVO_SQLITE USUARIO SENHA [SCRIPT_DADOS]
 #
-# A new data file gets the schema (001_InsideServiceProdutosLocadosInfr/Scripts/schema.sql), then the data script.
+# A new data file gets the schema (Inside.Service.Produtos.Locados.Infra/Scripts/schema.sql), then the data script.
 import datetime
 import os
 import re
@@ -15,7 +15,7 @@ import sqlite3
 import struct
 import sys
 
-SCHEMA = os.path.join(os.path.dirname(os.path.abspath(__file__)), "..", "001_InsideServiceProdutosLocadosInfr", "Scripts", "schema.sql")
+SCHEMA = os.path.join(os.path.dirname(os.path.abspath(__file__)), "..", "Inside.Service.Produtos.Locados.Infra", "Scripts", "schema.sql")
 TAMANHO_PACOTE = 4096
 COLACAO = bytes([0x09, 0x04, 0xD0, 0x00, 0x34])  # SQL_Latin1_General_CP1_CI_AS
 DATA_BASE = datetime.datetime(1900, 1, 1)
