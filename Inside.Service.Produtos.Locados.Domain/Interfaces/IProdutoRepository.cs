@@ -13,7 +13,7 @@ namespace Inside.Service.Produtos.Locados.Domain.Interfaces
         /// <summary>
         /// This takes no unit, unlike the other product lookups.
         /// </summary>
-        Task<IEnumerable<CorrigeLocadosModel>> BuscarProdutosCliente(int codClliente);
+        Task<IEnumerable<CorrigeLocadosModel>> BuscarProdutosCliente(int codCliente);
         Task<IEnumerable<ProdutoModel>> BuscarTodosProdutos(int unidade);
         /// <summary>
         /// Gravar stores a new installation and Atualizar changes an existing one, so callers must

@@ -16,9 +16,9 @@ namespace Inside.Service.Produtos.Locados.Domain.Validations
             RuleFor(p => p.CodProduto).NotEqual(0).WithMessage("É obrigatório que seja informado o Código do produto");
             RuleFor(p => p.CodCliente).NotEqual(0).WithMessage("É obrigatório que seja informado o Nome do cliente");
             RuleFor(p => p.Data).NotEmpty().WithMessage("É obrigatório que seja informada a Data de instalação do produto");
-                // Compared against local machine time, so a date later today passes and tomorrow
-                // fails.
-                RuleFor(p => p.Data).Must(data => DateTime.Compare(data, DateTime.Now) <= 0).WithMessage("A Data de instalação não pode ser superior a data atual");
+            // Compared against local machine time, so a date later today passes and tomorrow
+            // fails.
+            RuleFor(p => p.Data).Must(data => DateTime.Compare(data, DateTime.Now) <= 0).WithMessage("A Data de instalação não pode ser superior a data atual");
             // Only emptiness is checked, not whether the text matches a ProdutoModalidadeEnum
             // letter.
             RuleFor(p => p.Modalidade).NotEmpty().WithMessage("É obrigatório que seja informada a Modalidade do produto");

@@ -98,7 +98,7 @@ namespace Inside.Service.Produtos.Locados.Infra.Repositories
         {
             string query = "Select CodUnidade, '[' +dbo.fn_zeros(CAST(CodUnidade AS NUMERIC), 4) + '] ' + Unidade Unidade From Unidades";
 
-            List<UnidadeModel> clientes = new();
+            List<UnidadeModel> unidades = new();
 
             using SqlCommand command = new SqlCommand(query, _conexao);
             using DataTable resultado = new DataTable();
@@ -115,11 +115,11 @@ namespace Inside.Service.Produtos.Locados.Infra.Repositories
                         Descricao = row["Unidade"].ToString(),
                     };
 
-                    clientes.Add(unidade);
+                    unidades.Add(unidade);
                 }
             }
 
-            return Task.FromResult(clientes.AsEnumerable());
+            return Task.FromResult(unidades.AsEnumerable());
         }
     }
 }

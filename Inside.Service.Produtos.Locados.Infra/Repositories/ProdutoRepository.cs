@@ -22,7 +22,7 @@ namespace Inside.Service.Produtos.Locados.Infra.Repositories
             _conexao = conexao;
         }
 
-        public Task<IEnumerable<CorrigeLocadosModel>> BuscarProdutosCliente(int codClliente)
+        public Task<IEnumerable<CorrigeLocadosModel>> BuscarProdutosCliente(int codCliente)
         {
             string query = @"
                 Select 
@@ -35,7 +35,7 @@ namespace Inside.Service.Produtos.Locados.Infra.Repositories
 
             List<CorrigeLocadosModel> produtos = new();
             using SqlCommand command = new SqlCommand(query, _conexao);
-            command.Parameters.AddWithValue("@codCliente", codClliente);
+            command.Parameters.AddWithValue("@codCliente", codCliente);
             using DataTable resultado = new DataTable();
 
             resultado.Load(command.ExecuteReader());
@@ -156,7 +156,7 @@ namespace Inside.Service.Produtos.Locados.Infra.Repositories
             return Task.FromResult(produto);
         }
 
-        public Task<CorrigeLocadosModel> BuscarProdutoCliente(int codClliente, int codProduto, string modalidade)
+        public Task<CorrigeLocadosModel> BuscarProdutoCliente(int codCliente, int codProduto, string modalidade)
         {
             var query = @"
                 Select 
@@ -171,7 +171,7 @@ namespace Inside.Service.Produtos.Locados.Infra.Repositories
                 ";
 
             using SqlCommand command = new SqlCommand(query, _conexao);
-            command.Parameters.AddWithValue("@codCliente", codClliente);
+            command.Parameters.AddWithValue("@codCliente", codCliente);
             command.Parameters.AddWithValue("@codProduto", codProduto);
             command.Parameters.AddWithValue("@modalidade", modalidade ?? string.Empty);
             using DataTable resultado = new DataTable();

@@ -213,9 +213,9 @@ namespace Inside.Service.Produtos.Locados.Presentation.Controllers
             Layout.Logout();
         }
 
-        public async Task GravarLiberacao(string nome, string v, int codUnidade)
+        public async Task GravarLiberacao(string nome, string mensagem, int codUnidade)
         {
-            await _context.Usuarios.GravarLiberacaoUsuario(nome, v, codUnidade);
+            await _context.Usuarios.GravarLiberacaoUsuario(nome, mensagem, codUnidade);
         }
         
         public string ObterSenhaDia()

@@ -67,8 +67,8 @@ namespace Inside.Service.Produtos.Locados.Presentation.Views
                 // Returns zero, like cancelling, when no row is selected or the code cell is not
                 // numeric.
                 var valor = this.dgvListaClientes.Rows[index].Cells["codClienteBS"]?.Value.ToString();
-                if (int.TryParse(valor, out int codigo))                    
-                    return int.Parse(valor); ;
+                if (int.TryParse(valor, out int codigo))
+                    return codigo;
             }
 
             return 0;
@@ -112,7 +112,7 @@ namespace Inside.Service.Produtos.Locados.Presentation.Views
             }
 
             // RowCount is read after DataSource is assigned, so this must follow the binding.
-            this.lblTotalListados.Text = _totalListado > 0 ? $"{_totalListado} CLIENTES LISTADOS" : $"NENHUM CLIENTE ENCONTRADO";
+            this.lblTotalListados.Text = _totalListado > 0 ? $"{_totalListado} CLIENTES LISTADOS" : "NENHUM CLIENTE ENCONTRADO";
         }
 
         private void FrmBuscarClientes_VisibleChanged(object sender, EventArgs e)
@@ -173,13 +173,13 @@ namespace Inside.Service.Produtos.Locados.Presentation.Views
             this.Close();
         }
 
-        private void dgvListaProdutos_CellContentDoubleClick(object sender, DataGridViewCellEventArgs e)
+        private void dgvListaClientes_CellContentDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             this.CodCliente = BuscarCodigoClienteSelecionado();
             this.Close();
         }
 
-        private void dgvListaProdutos_KeyDown(object sender, KeyEventArgs e)
+        private void dgvListaClientes_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Enter)
             {
@@ -356,8 +356,8 @@ namespace Inside.Service.Produtos.Locados.Presentation.Views
             this.dgvListaClientes.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dgvListaClientes.Size = new System.Drawing.Size(431, 267);
             this.dgvListaClientes.TabIndex = 2;
-            this.dgvListaClientes.CellContentDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvListaProdutos_CellContentDoubleClick);
-            this.dgvListaClientes.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dgvListaProdutos_KeyDown);
+            this.dgvListaClientes.CellContentDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvListaClientes_CellContentDoubleClick);
+            this.dgvListaClientes.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dgvListaClientes_KeyDown);
             // 
             // codClienteBS
             // 
